@@ -1,0 +1,7 @@
+namespace EduUtils.Interface.DRM.Code.Activation
+{
+    public enum ActivatorStatus
+    {
+        ACTIVATED, DEMO, ERROR
+    }
+}

@@ -1,0 +1,7 @@
+namespace EduUtils.Interface.InterfacePlayList
+{
+    public enum ActionType
+    {
+        GAME, MOVIE, JUMPER, NONE
+    }
+}

@@ -1,0 +1,8 @@
+namespace EduUtils.Interface.Scorekeeping
+{
+    public interface ISceneNameHandler
+    {
+        string contruct(int cap, int game);
+        int[] parse(string name);
+    }
+}

@@ -1,0 +1,7 @@
+namespace EduUtils.Interface.UI
+{
+    public enum VersionDisplayAlignment
+    {
+        TopLeft, TopRight, BottomLeft, BottomRight
+    }
+}

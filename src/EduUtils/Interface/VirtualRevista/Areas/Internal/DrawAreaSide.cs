@@ -1,0 +1,7 @@
+namespace EduUtils.Interface.VirtualRevista.Areas.Internal
+{
+    public enum DrawAreaSide
+    {
+        Left, Right
+    }
+}

@@ -1,0 +1,7 @@
+namespace EduUtils.Interface.VirtualRevista
+{
+    public enum ImageType
+    {
+        JPG, PNG
+    }
+}

@@ -1,0 +1,13 @@
+namespace EduUtils.MathUtil
+{
+    public enum MathKeyType
+    {
+        DELETE,
+        ADD,
+        SUBTRACT,
+        MULTIPLY,
+        DIVIDE,
+        NUMBER,
+        EQUAL
+    }
+}

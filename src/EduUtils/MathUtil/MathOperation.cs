@@ -1,0 +1,10 @@
+namespace EduUtils.MathUtil
+{
+    public enum MathOperation
+    {
+        ADDITION,
+        SUBTRACTION,
+        MULTIPLICATION,
+        DIVISION
+    }
+}

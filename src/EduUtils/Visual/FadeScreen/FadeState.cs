@@ -1,0 +1,9 @@
+namespace EduUtils.Visual.FadeScreen
+{
+    public enum FadeState
+    {
+        VISIBLE,
+        INVISIBLE,
+        IN_TRANSITION
+    }
+}
