@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using EduUtils.Interface;
 using EduUtils.Interface.Navigation;
-using EduUtils.Localization;
 using EduUtils.Sound;
 using UnityEngine;
 using UnityEngine.UI;
@@ -68,6 +67,7 @@ public class Cls2_MainController : MonoBehaviour
             
             InterfaceDataHelper.type = type;
             InterfaceDataHelper.capIndex = capIndex;
+            InterfaceDataHelper.setIndex = capIndex;
             InterfaceDataHelper.questionIndex = questionIndex;
             
             var testType = GlobalController.Instance.IsDebug ? type : InterfaceDataHelper.type;

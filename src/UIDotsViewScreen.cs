@@ -35,8 +35,8 @@ public class UIDotsViewScreen : UIAbstractScreen
     public async void SpawnDots()
     {
         
-        // Any type other than ROMANA reads its count from mateTests.
-        var currentCapTestsCount = InterfaceDataHelper.type == TestType.ROMANA ? romanaTests.CurrentCapTestsCount(InterfaceDataHelper.testID) : mateTests.CurrentCapTestsCount(InterfaceDataHelper.testID);
+        // Any type other than ROMAN_LANGUAGE reads its count from mateTests.
+        var currentCapTestsCount = InterfaceDataHelper.type == TestType.ROMAN_LANGUAGE ? romanaTests.CurrentCapTestsCount(InterfaceDataHelper.testID) : mateTests.CurrentCapTestsCount(InterfaceDataHelper.testID);
 
         try
         {

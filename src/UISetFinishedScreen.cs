@@ -57,7 +57,7 @@ public class UISetFinishedScreen : UIAbstractScreen
 
     public override void Show()
     {
-        var count = InterfaceDataHelper.type == TestType.ROMANA ? romanaTests.CurrentCapTestsCount(InterfaceDataHelper.testID) : mateTests.CurrentCapTestsCount(InterfaceDataHelper.testID);
+        var count = InterfaceDataHelper.type == TestType.ROMAN_LANGUAGE ? romanaTests.CurrentCapTestsCount(InterfaceDataHelper.testID) : mateTests.CurrentCapTestsCount(InterfaceDataHelper.testID);
         // Score is read from ScoreKeeper, and the total comes from the same per-type count used
         // for the dots.
         var msg = $"Testul s-a încheiat. Ai răspuns corect la <b>{ScoreKeeper.Instance.Score}</b> din <b>{count}</b> întrebări.";

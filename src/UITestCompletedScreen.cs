@@ -28,6 +28,7 @@ public class UITestCompletedScreen : UIAbstractScreen
         buttonImage.sprite = InterfaceDataHelper.type == TestType.MATE ? mateButtonSprite : roButtonSprite;
         base.Show();
         ResetPanel();
+        _lockEvents = true;
         StartCoroutine(ShowCoroutine());
     }
 

@@ -5,11 +5,12 @@ namespace EduUtils.Visual
     public class FloatingText : MonoBehaviour
     {
         /// <summary>
-        /// font is a Resources path. The text is created at the world origin.
+        /// font is a Resources path. The text is created at position.
         /// </summary>
         public static void makeFloatingText(string text, Vector3 position, Color c, string font)
         {
             GameObject ftObj = new GameObject("floatingT");
+            ftObj.transform.position = position;
             TextMesh component = ftObj.AddComponent<TextMesh>();
             component.color = c;
             component.font = Resources.Load(font, typeof(Font)) as Font;

@@ -1,0 +1,8 @@
+using EduUtils.Interface;
+
+/// <summary>
+/// The book's contents panel.
+/// </summary>
+public class CuprinsCanvas : InterfaceCanvasElement
+{
+}

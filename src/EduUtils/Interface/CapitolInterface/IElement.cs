@@ -1,0 +1,6 @@
+namespace EduUtils.Interface.CapitolInterface
+{
+    public interface IElement
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace EduUtils.Interface.InterfacePlayList
+{
+    public class InterfaceAction
+    {
+    }
+}

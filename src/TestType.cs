@@ -1,0 +1,5 @@
+public enum TestType
+{
+    ROMAN_LANGUAGE = 0,
+    MATE = 1
+}
