@@ -17,9 +17,9 @@ public static class Scenes
 {
     public const int SetCount = 2;
 
-    static TestsScriptableObject romanaTests, mateTests;
-    static TestsSpritesLoadHelper romanaSprites, mateSprites;
-    static TextsLoadHelper texts;
+    public static TestsScriptableObject romanaTests, mateTests;
+    public static TestsSpritesLoadHelper romanaSprites, mateSprites;
+    public static TextsLoadHelper texts;
 
     public static void LoadData()
     {
