@@ -75,27 +75,20 @@ public static class Scenes
         return image;
     }
 
-    static TMP_Text Label(string name, GameObject parent, string text = null)
-    {
-        var label = Ui(name, parent).AddComponent<TMP_Text>();
-        label.text = text;
-        return label;
-    }
+    static TMP_Text Label(string name, GameObject parent) => Ui(name, parent).AddComponent<TMP_Text>();
 
-    static Button UiButton(string name, GameObject parent, string sprite = null)
-    {
-        var button = Picture(name, parent, sprite ?? name).gameObject.AddComponent<Button>();
-        return button;
-    }
+    static Button UiButton(string name, GameObject parent, string sprite = null) =>
+        Picture(name, parent, sprite ?? name).gameObject.AddComponent<Button>();
 
     static void Set(object target, string field, object value) => EngineLoop.SetField(target, field, value);
 
     static void Camera() => Obj("Main Camera").AddComponent<EDUCam>();
 
-    static T Panel<T>(string name, out GameObject root) where T : InterfaceCanvasElement
+    static T Panel<T>(string name, string art, out GameObject root) where T : InterfaceCanvasElement
     {
         var panel = Ui(name, null).AddComponent<T>();
-        root = Ui(name + "Panel", panel.gameObject, false);
+        root = Picture(name + "Panel", panel.gameObject, art).gameObject;
+        root.SetActive(false);
         Set(panel, "root", root);
         Set(panel, "closeButton", UiButton(name + "Close", root));
         return panel;
@@ -111,8 +104,7 @@ public static class Scenes
     public static void Interface()
     {
         Camera();
-        var buyBox = Panel<InterfaceCanvasElement>("BuyBox", out var buyRoot);
-        Label("BuyBoxText", buyRoot, "Cumpără jocul complet ca să deschizi toate seturile.");
+        var buyBox = Panel<InterfaceCanvasElement>("BuyBox", "cumpără jocul complet", out _);
         Set(Obj("MainInterface").AddComponent<MainInterface>(), "buyBox", buyBox);
 
         var messageBox = Ui("MessageBox", null).AddComponent<MessageBox>();
@@ -133,15 +125,13 @@ public static class Scenes
         {
             var cap = WithSprite(Obj($"Set_{set}", root, set == 1 ? -3 : 3, 0), $"set {set}", 4, 6);
             cap.AddComponent<SpriteMask>();
-            var disciplines = Obj("disciplineContainer", cap, active: false);
-            WithSprite(Obj("Romana", disciplines, 0, 1.5f), "Limba română");
-            WithSprite(Obj("Matematica", disciplines, 0, -1.5f), "Matematică");
+            var disciplines = WithSprite(Obj("disciplineContainer", cap, active: false), "sus Limba română, jos Matematică");
             var button = cap.AddComponent<ClickableCapButton>();
             button.disciplineContainer = disciplines;
             return button;
         }).ToArray();
 
-        var contents = Panel<CuprinsCanvas>("Cuprins", out var contentsRoot);
+        var contents = Panel<CuprinsCanvas>("Cuprins", "cuprins", out var contentsRoot);
         var grayScale = new Material(Shader.Find("Sprites/EDUGrayScale"));
         for (int set = 1; set <= SetCount; set++)
         {
@@ -233,7 +223,6 @@ public static class Scenes
         exit.roPanelSprite = Art("ieșire română");
         exit.matePanelSprite = Art("ieșire matematică");
         exit.panelImage = Picture("ExitPanel", root.gameObject);
-        Label("ExitText", root.gameObject, "Vrei să ieși din test?");
         exit.confirmExitButton = UiButton("ConfirmExit", root.gameObject, "da");
         exit.cancelExitButton = UiButton("CancelExit", root.gameObject, "nu");
     }

@@ -94,14 +94,14 @@ public class SceneTests : IDisposable
         OpenBook();
         Assert.Contains("Set_2: picture \"set 2\" (Sprites/EDUGrayScale)", Game.Screen());
         Play("move 1284 700", "wait 0.2");
-        Assert.False(Showing("Matematică"));
+        Assert.False(Showing("disciplineContainer"));
         Play("click 1284 700", "wait 0.2");
-        Shows("BuyBoxText");
+        Shows("BuyBoxPanel");
         Assert.Equal("Interface", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.DoesNotContain("LOADING", output.ToString());
 
         Play("move 636 700");
-        Shows("Matematică");
+        Shows("disciplineContainer");
         Play("click 636 380");
         Printed("LOADING: Cap1Test2 MATE");
         Shows("[clasa2_tests]");
@@ -119,7 +119,7 @@ public class SceneTests : IDisposable
         Play("click 1770 972", "wait 0.2");
         Assert.True(Showing("Set_1:"));
         Play("press Set2_Romana");
-        Shows("BuyBoxText");
+        Shows("BuyBoxPanel");
         Play("press BuyBoxClose", "press CuprinsClose", "click 1770 972");
         Assert.True(Showing("Book:"));
 
@@ -201,9 +201,9 @@ public class SceneTests : IDisposable
         Play("click 636 380");
         Shows("Cât face 7 + 5?");
         Play("press Close");
-        Shows("ExitText");
+        Shows("ExitPanel");
         Play("press CancelExit");
-        Assert.False(Showing("ExitText"));
+        Assert.False(Showing("ExitPanel"));
         Assert.True(Showing("Cât face 7 + 5?"));
         Play("press Close", "press ConfirmExit");
         Shows("[Interface]");
