@@ -9,7 +9,7 @@ namespace UnityEngine
     // An orthographic camera over a fixed 1920 x 1080 screen; screen points start at the bottom left.
     public class Camera : Behaviour
     {
-        public const float ScreenWidth = 1920, ScreenHeight = 1080;
+        const float ScreenWidth = 1920, ScreenHeight = 1080;
         public float orthographicSize = 5;
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
@@ -159,7 +159,7 @@ namespace UnityEngine
 
     public class Rigidbody2D : Component
     {
-        public const float FixedDeltaTime = 0.02f;
+        const float FixedDeltaTime = 0.02f;
         public float mass = 1;
         public Vector2 velocity;
 

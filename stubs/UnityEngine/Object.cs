@@ -102,7 +102,6 @@ namespace UnityEngine
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool inScene => !destroyed && !root.prefab;
         GameObject root => transform.parent == null ? this : transform.parent.gameObject.root;
-        public GameObject gameObject => this;
 
         public void SetActive(bool value)
         {
