@@ -94,10 +94,10 @@ public static class Scenes
         return panel;
     }
 
-    static RectTransform Root(UIAbstractScreen screen)
+    static GameObject Root(UIAbstractScreen screen)
     {
-        var root = Ui(screen.name + "Root", screen.gameObject, false).GetComponent<RectTransform>();
-        Set(screen, "_root", root);
+        var root = Ui(screen.name + "Root", screen.gameObject, false);
+        Set(screen, "_root", root.GetComponent<RectTransform>());
         return root;
     }
 
@@ -178,8 +178,8 @@ public static class Scenes
         var textRead = controller.textReadScreen = Ui("TextReadScreen", canvas).AddComponent<UITextReadScreen>();
         var root = Root(textRead);
         textRead.textsLoadHelper = texts;
-        textRead.viewImage = Picture("TextPicture", root.gameObject);
-        textRead.closeButton = UiButton("TextReadClose", root.gameObject, "închide");
+        textRead.viewImage = Picture("TextPicture", root);
+        textRead.closeButton = UiButton("TextReadClose", root, "închide");
 
         var dots = controller.dotsViewScreen = Ui("DotsViewScreen", canvas).AddComponent<UIDotsViewScreen>();
         root = Root(dots);
@@ -188,7 +188,7 @@ public static class Scenes
         var dot = Picture("Dot", null, "punct");
         EngineLoop.MakePrefab(dot.gameObject);
         dots.dotPrefab = dot;
-        dots.dotContainer = Ui("Dots", root.gameObject).transform;
+        dots.dotContainer = Ui("Dots", root).transform;
         dots.correctColor = new Color(0, 1, 0);
         dots.wrongColor = new Color(1, 0, 0);
 
@@ -203,28 +203,28 @@ public static class Scenes
         finish.roButtonSprite = Art("acasă română");
         finish.mateButtonSprite = Art("acasă matematică");
         finish.setSprites = Enumerable.Range(1, SetCount).Select(set => Art($"set {set}")).ToArray();
-        finish.panelImage = Picture("FinishPanel", root.gameObject);
-        finish.setImage = Picture("SetPicture", root.gameObject);
-        finish.msgText = Label("FinishText", root.gameObject);
-        finish.ok_button = UiButton("Home", root.gameObject);
+        finish.panelImage = Picture("FinishPanel", root);
+        finish.setImage = Picture("SetPicture", root);
+        finish.msgText = Label("FinishText", root);
+        finish.ok_button = UiButton("Home", root);
         finish.homeButtonImage = finish.ok_button.GetComponent<Image>();
-        finish.reload_button = UiButton("Reload", root.gameObject);
+        finish.reload_button = UiButton("Reload", root);
         finish.reloadButtonImage = finish.reload_button.GetComponent<Image>();
 
         var completed = controller.testCompletedScreen = Ui("TestCompletedScreen", canvas).AddComponent<UITestCompletedScreen>();
         root = Root(completed);
         completed.roButtonSprite = Art("continuă română");
         completed.mateButtonSprite = Art("continuă matematică");
-        completed.continueButton = UiButton("Continue", root.gameObject);
+        completed.continueButton = UiButton("Continue", root);
         completed.buttonImage = completed.continueButton.GetComponent<Image>();
 
         var exit = controller.confirmExitScreen = Ui("ConfirmExitScreen", canvas).AddComponent<UIConfirmExitScreen>();
         root = Root(exit);
         exit.roPanelSprite = Art("ieșire română");
         exit.matePanelSprite = Art("ieșire matematică");
-        exit.panelImage = Picture("ExitPanel", root.gameObject);
-        exit.confirmExitButton = UiButton("ConfirmExit", root.gameObject, "da");
-        exit.cancelExitButton = UiButton("CancelExit", root.gameObject, "nu");
+        exit.panelImage = Picture("ExitPanel", root);
+        exit.confirmExitButton = UiButton("ConfirmExit", root, "da");
+        exit.cancelExitButton = UiButton("CancelExit", root, "nu");
     }
 
     // A prefab of one subject's test screen.
@@ -232,7 +232,7 @@ public static class Scenes
     {
         var screen = Ui(name, null).AddComponent<UITestScreen>();
         EngineLoop.MakePrefab(screen.gameObject);
-        var root = Root(screen).gameObject;
+        var root = Root(screen);
         screen.tests_data = tests;
         screen.sprites_data = sprites;
         screen.textsLoadHelper = texts;
