@@ -90,7 +90,7 @@ public class Cls2_MainController : MonoBehaviour
             Instantiate(testsContainers[(int)currentType], spawnContainer);
         currentTestContainer.transform.SetAsFirstSibling();
 
-        currentTestContainer.SetIndex = InterfaceDataHelper.capIndex;
+        currentTestContainer.SetIndex = InterfaceDataHelper.setIndex;
         currentTestContainer.Show();
         currentTestContainer.OnAnswerClicked += OnAnswerClick;
         currentTestContainer.OnExit += OnExitClicked;
@@ -150,6 +150,7 @@ public class Cls2_MainController : MonoBehaviour
         dotsViewScreen.ColorCurrentDot(correctAnswer, !isComplete);
         OnAnswered(correctAnswer);
         await Task.Delay(1000);
+        if (currentTestContainer == null) return;
         if (isComplete)
         {
             finishScreen.Show();

@@ -161,13 +161,13 @@ public class UITestScreen : UIAbstractScreen
             Debug.Log("GOOD ANSWER!");
             
             ScoreKeeper.Instance.Score++;
-            
-            _answersContainer.OnAnswerClickDelegate -= OnAnswerClick;
         }
         else
         {
             Debug.Log("BAD!");
         }
+
+        _answersContainer.OnAnswerClickDelegate -= OnAnswerClick;
 
         _questionIndex++;
 

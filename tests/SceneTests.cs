@@ -138,6 +138,7 @@ public class SceneTests : IDisposable
         Assert.False(Showing("Dot:"));
         Play("press TextReadClose");
         Shows("Ce anotimp este descris în text?");
+        Assert.Equal(1, Object.FindObjectOfType<UITestScreen>().SetIndex);
         Assert.Equal(4, Game.Screen().Split('\n').Count(l => l.StartsWith("Dot:")));
         Assert.True(Showing("întrebarea 1 din 4"));
         Assert.Equal(0, ScoreKeeper.Instance.Score);
