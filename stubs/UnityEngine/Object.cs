@@ -180,7 +180,7 @@ namespace UnityEngine
                 awoken = true;
                 Call("Awake");
             }
-            var want = on && enabled && gameObject.activeInHierarchy;
+            var want = on && enabled;
             if (want == live) return;
             live = want;
             Call(want ? "OnEnable" : "OnDisable");

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace EduUtils.Sound
@@ -7,15 +6,13 @@ namespace EduUtils.Sound
     {
         private static SoundManager _instance;
 
-        private readonly List<SoundClip> _sounds = new List<SoundClip>();
-
         public static SoundManager getInstance()
         {
             return _instance ??= new SoundManager();
         }
 
         /// <summary>
-        /// Forgets the sounds added so far.
+        /// Drops the instance, so the next getInstance makes a new one.
         /// </summary>
         public static void reset()
         {
@@ -26,9 +23,7 @@ namespace EduUtils.Sound
         {
             var source = new GameObject("Sound " + group).AddComponent<AudioSource>();
             source.clip = clip;
-            var sound = new SoundClip(source);
-            _sounds.Add(sound);
-            return sound;
+            return new SoundClip(source);
         }
     }
 }
