@@ -173,7 +173,7 @@ namespace UnityEngine
 
         internal void Refresh()
         {
-            if (EngineLoop.building || gameObject == null) return;
+            if (EngineLoop.building || gameObject is null) return;
             var on = gameObject.inScene && gameObject.activeInHierarchy;
             if (on && !awoken)
             {
