@@ -82,9 +82,9 @@ public class UIDotsViewScreen : UIAbstractScreen
     {
         var colorToSet = correct ? correctColor : wrongColor;
 
-        Image item = _dotsList[_dotIndex];
-        item.color = colorToSet;
-        item.transform.DOScale(1f, 0.5f).SetEase(Ease.OutBack);
+        Image currentDot = _dotsList[_dotIndex];
+        currentDot.color = colorToSet;
+        currentDot.transform.DOScale(1f, 0.5f).SetEase(Ease.OutBack);
 
         _dotIndex++;
 

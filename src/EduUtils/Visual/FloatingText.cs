@@ -11,16 +11,16 @@ namespace EduUtils.Visual
         {
             GameObject ftObj = new GameObject("floatingT");
             ftObj.transform.position = position;
-            TextMesh component = ftObj.AddComponent<TextMesh>();
-            component.color = c;
-            component.font = Resources.Load(font, typeof(Font)) as Font;
+            TextMesh textMesh = ftObj.AddComponent<TextMesh>();
+            textMesh.color = c;
+            textMesh.font = Resources.Load(font, typeof(Font)) as Font;
             // Must be added before launching, since Geom.launchObj throws without a Rigidbody2D.
             ftObj.AddComponent<Rigidbody2D>();
-            component.text = text;
+            textMesh.text = text;
 
             // Pushed up and right, aimed at three times the text's size, with a force of 40.
-            Geom.launchObj(ftObj, ftObj.transform.position, new Vector3(ftObj.transform.position.x + component.GetComponent<Renderer>().bounds.size.x * 3,
-                ftObj.transform.position.y + component.GetComponent<Renderer>().bounds.size.y * 3,
+            Geom.launchObj(ftObj, ftObj.transform.position, new Vector3(ftObj.transform.position.x + textMesh.GetComponent<Renderer>().bounds.size.x * 3,
+                ftObj.transform.position.y + textMesh.GetComponent<Renderer>().bounds.size.y * 3,
                 ftObj.transform.position.z), 40f);
         }
     }
