@@ -48,7 +48,6 @@ public class ClickableCapButton : MonoBehaviour
     {
         if(type == MouseEventType.CLICK)
         {
-            var targetCollider = target.GetComponent<Collider2D>();
             var testType = 
                 EduUtils.Common.EDUCam.Instance.attachedCamera.ScreenToWorldPoint(Input.mousePosition).y >=
                 transform.position.y ? TestType.ROMAN_LANGUAGE : TestType.MATE;

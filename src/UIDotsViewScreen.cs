@@ -51,12 +51,10 @@ public class UIDotsViewScreen : UIAbstractScreen
 
             for (int i = 0; i < currentCapTestsCount; i++)
             {
-                int step = i;
-
                 Image newDot = Instantiate(dotPrefab, dotContainer);
 
                 // Dots pop in one after another, 0.1 s apart.
-                newDot.transform.DOScale(1f, 0.5f).From(0).SetDelay(step * 0.1f).SetEase(Ease.OutExpo);
+                newDot.transform.DOScale(1f, 0.5f).From(0).SetDelay(i * 0.1f).SetEase(Ease.OutExpo);
                 _dotsList.Add(newDot);
             }
 
