@@ -30,11 +30,10 @@ public static class Scenes
         texts = Load<TextsLoadHelper>("texts.json");
     }
 
-    static T Load<T>(string file)
-    {
-        var options = new JsonSerializerOptions { IncludeFields = true, Converters = { new SpriteConverter() } };
-        return JsonSerializer.Deserialize<T>(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Data", file)), options);
-    }
+    static readonly JsonSerializerOptions options = new() { IncludeFields = true, Converters = { new SpriteConverter() } };
+
+    static T Load<T>(string file) =>
+        JsonSerializer.Deserialize<T>(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Data", file)), options);
 
     // A sprite is given by its name in the data files.
     class SpriteConverter : JsonConverter<Sprite>
